@@ -254,5 +254,18 @@ namespace GALREVAN.FileManagementService.Common.Extensions
 			}
 			return queryContainer;
 		}
+
+		/// <summary>
+		/// Mỗi cặp trong MetaDataQueries phải khớp trên trường Metadata của khóa đó
+		/// </summary>
+		public static QueryContainer BuildMetadataSearch(this NodeBaseQueryModel query, int minimumShouldMatch)
+		{
+			QueryContainer queryContainer = null;
+			foreach (var metadata in query.MetaDataQueries)
+			{
+				queryContainer &= new MatchQuery { Field = Infer.Field<SearchDocument>(x => x.Metadata.Suffix(metadata.Key)), Query = metadata.Value, MinimumShouldMatch = MinimumShouldMatch.Percentage(minimumShouldMatch) };
+			}
+			return queryContainer;
+		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace GALREVAN.FileManagementService.Entities.Enums
+{
+    public enum NodeTypeEnum
+    {
+        Folder,
+
+        File
+    }
+}
