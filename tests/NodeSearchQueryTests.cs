@@ -31,6 +31,7 @@ namespace GALREVAN.FileManagementService.Tests
             Assert.DoesNotContain("title", json);
             Assert.DoesNotContain("metadata", json);
             Assert.DoesNotContain("ownerId", json);
+            Assert.DoesNotContain("NodeTypeObj", Json(new NodeQueryModel { IncludeFile = true }.BuildSimpleNodeQuery(ApplicationId)));
         }
 
         [Fact]
@@ -75,7 +76,7 @@ namespace GALREVAN.FileManagementService.Tests
             var sorts = "Name,-CreatedOnDate".BuildSimpleSorts();
 
             Assert.Equal(
-                new[] { "additionProperties.Name asc", "additionProperties.CreatedOnDate desc", "additionProperties.Name.Keyword asc" },
+                new[] { "additionProperties.Name asc", "additionProperties.CreatedOnDate desc", "additionProperties.Name.keyword asc" },
                 sorts.Select(x => $"{Client.Infer.Field(x.SortKey)} {(x.Order == SortOrder.Ascending ? "asc" : "desc")}"));
         }
     }

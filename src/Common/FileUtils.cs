@@ -88,15 +88,15 @@ namespace GALREVAN.FileManagementService.Common
             {
                 return FileTypeEnum.Pdf;
             }
-            else if (fileContentType.Contains("msword", StringComparison.OrdinalIgnoreCase))
+            else if (fileContentType.Contains("msword", StringComparison.OrdinalIgnoreCase) || fileContentType.Contains("wordprocessingml", StringComparison.OrdinalIgnoreCase))
             {
                 return FileTypeEnum.Doc;
             }
-            else if (fileContentType.Contains("excel", StringComparison.OrdinalIgnoreCase))
+            else if (fileContentType.Contains("excel", StringComparison.OrdinalIgnoreCase) || fileContentType.Contains("spreadsheetml", StringComparison.OrdinalIgnoreCase))
             {
                 return FileTypeEnum.Sheet;
             }
-            else if (fileContentType.Contains("mspowerpoint", StringComparison.OrdinalIgnoreCase) || fileContentType.Contains("ms-powerpoint", StringComparison.OrdinalIgnoreCase))
+            else if (fileContentType.Contains("mspowerpoint", StringComparison.OrdinalIgnoreCase) || fileContentType.Contains("ms-powerpoint", StringComparison.OrdinalIgnoreCase) || fileContentType.Contains("presentationml", StringComparison.OrdinalIgnoreCase))
             {
                 return FileTypeEnum.Slide;
             }

@@ -25,12 +25,15 @@ namespace GALREVAN.FileManagementService.Common.Extensions
 			// Bắt buộc dữ liệu trong ứng dụng
 			queryContainer &= new TermQuery { Field = Infer.Field<SearchDocument>(x => x.ApplicationId.Suffix("keyword")), Value = applicationId.ToString() };
 
-			// Xác định bỏ các File để không bị lồng file
-			queryContainer &= new BoolQuery { MustNot = new List<QueryContainer>()
+			// Xác định bỏ các File để không bị lồng file, trừ khi IncludeFile
+			if (!query.IncludeFile)
 			{
-				new TermQuery { Field = Infer.Field<SearchDocument>(x => x.AdditionProperties.Suffix(SearchConstants.Default.PropertyKeys.NodeTypeObj).Suffix("keyword")), Value = "File"},
+				queryContainer &= new BoolQuery { MustNot = new List<QueryContainer>()
+				{
+					new TermQuery { Field = Infer.Field<SearchDocument>(x => x.AdditionProperties.Suffix(SearchConstants.Default.PropertyKeys.NodeTypeObj).Suffix("keyword")), Value = "File"},
+				}
+				};
 			}
-			};
 
 			// Cài đặt tỉ lệ khớp truy vẫn, match toàn bộ từ
 			MinimumShouldMatch minimumShouldMatch = MinimumShouldMatch.Percentage(100);
@@ -227,7 +230,7 @@ namespace GALREVAN.FileManagementService.Common.Extensions
 			{
 				if (x == "Name")
 				{
-					return Infer.Field<SearchDocument>(x => x.AdditionProperties.Suffix(SearchConstants.Default.PropertyKeys.Name).Suffix("Keyword"));
+					return Infer.Field<SearchDocument>(x => x.AdditionProperties.Suffix(SearchConstants.Default.PropertyKeys.Name).Suffix("keyword"));
 				}
 				return null;
 			};
