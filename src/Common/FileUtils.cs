@@ -140,33 +140,33 @@ namespace GALREVAN.FileManagementService.Common
             long gb = mb * 1024;
             long tb = gb * 1024;
 
-            var fileSizeTemp = (double)length;
-            var fileSizeTempString = "B";
+            var fileSize = (double)length;
+            var fileSizeUnit = "B";
 
             // Largest unit first so each size picks the biggest unit it reaches; values under 1024
             // stay in bytes unrounded.
             if (length >= tb)
             {
-                fileSizeTemp = Math.Round((double)(length / 1099511627776.0), 2);
-                fileSizeTempString = "TB";
+                fileSize = Math.Round(fileSize / tb, 2);
+                fileSizeUnit = "TB";
             }
             else if (length >= gb)
             {
-                fileSizeTemp = Math.Round((double)(length / 1073741824.0), 2);
-                fileSizeTempString = "GB";
+                fileSize = Math.Round(fileSize / gb, 2);
+                fileSizeUnit = "GB";
             }
             else if (length >= mb)
             {
-                fileSizeTemp = Math.Round((double)(length / 1048576.0), 2);
-                fileSizeTempString = "MB";
+                fileSize = Math.Round(fileSize / mb, 2);
+                fileSizeUnit = "MB";
             }
             else if (length >= kb)
             {
-                fileSizeTemp = Math.Round((double)(length / 1024.0), 2);
-                fileSizeTempString = "KB";
+                fileSize = Math.Round(fileSize / kb, 2);
+                fileSizeUnit = "KB";
             }
 
-            return $"{fileSizeTemp} {fileSizeTempString}";
+            return $"{fileSize} {fileSizeUnit}";
         }
     }
 }
